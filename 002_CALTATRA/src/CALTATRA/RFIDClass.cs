@@ -563,7 +563,7 @@ namespace RFIDReader
 			// The driver puts the byte count in temp[0] and the data after it, so read[0] ends up
 			// holding a count, not tag data. Copying stops at temp[0] or when the destination runs
 			// out, whichever comes first.
-			for (int j = 0 ; j <= p_ReceivedBytes.Length && j <= temp[0] ; j++ )
+			for (int j = 0 ; j < p_ReceivedBytes.Length && j <= temp[0] ; j++ )
 			{
 				p_ReceivedBytes[j] = temp [j];
 			}
