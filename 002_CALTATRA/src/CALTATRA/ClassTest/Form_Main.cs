@@ -619,7 +619,7 @@ namespace CALTATRA.ClassTest
 
             try
             {
-                comboBox_timeOut.SelectedItem = Reader.Get_DriverTimeout();
+                comboBox_timeOut.SelectedItem = Convert.ToString((int)Reader.Get_DriverTimeout());
             }
             catch (Exception)
             {
