@@ -1418,7 +1418,7 @@ namespace RFIDReader
 				}
 			}
 			
-			return ( this.m_bThread_Is_Running );
+			return ( this.m_ttActiveThread != DriverThreadType.TYPE_NONE );
 		}		
 		
 		
