@@ -872,12 +872,17 @@ namespace RFIDReader
 
 			}
 
-			result =  this.Set_PortName_PortType(p_sPortName, p_iPortType, true) 
-				&& Set_InterfaceType(p_iInterfaceType, true);
+			// Under lockobj, so that the check thread cannot push the old port and interface to
+			// the driver, or write them back, between the setup and c_initialize.
+			lock (lockobj)
+			{
+				result =  this.Set_PortName_PortType(p_sPortName, p_iPortType, true) 
+					&& Set_InterfaceType(p_iInterfaceType, true);
 
-			// c_initialize runs even if the port or interface setup failed, because it sits on the
-			// left of &&. Success requires all three to succeed.
-			result =	 (c_initialize () == 0) && result;
+				// c_initialize runs even if the port or interface setup failed, because it sits on the
+				// left of &&. Success requires all three to succeed.
+				result =	 (c_initialize () == 0) && result;
+			}
 
 			if ( result ) 
 			{
@@ -1001,8 +1006,13 @@ namespace RFIDReader
 		public bool Set_DriverParameters(DriverRFIDSystems p_iDriverSystemMask, 
 			DriverTimeOut p_iDriverTimeOut)
 		{
-			return Set_SystemMask (p_iDriverSystemMask, false)
-				&& Set_Timeout (p_iDriverTimeOut, false);
+			// The check thread pushes these values to the driver and writes them back under
+			// lockobj, so they are changed under it too, or the change can be lost.
+			lock (lockobj)
+			{
+				return Set_SystemMask (p_iDriverSystemMask, false)
+					&& Set_Timeout (p_iDriverTimeOut, false);
+			}
 		}
 
 		public void Set_SelectedUID (String p_sSelectedUID)
