@@ -364,25 +364,35 @@ unsigned char c_get_temperature(double *temperature, unsigned char *data)
 
 /* ------- I/O lines: inputs from the field, outputs kept and read back */
 
-static int read_in(int port, unsigned char *param, unsigned char in, unsigned char out)
+static int read_in(int port, unsigned char *param, const unsigned char *in, const unsigned char *out)
 {
-	if (open_handle == -1 || port != open_handle)
-		return ERR_PORT;
-	*param = in | out;
-	return OK;
+	int r = ERR_PORT;
+
+	pthread_mutex_lock(&lock);
+	if (open_handle != -1 && port == open_handle) {
+		*param = *in | *out;
+		r = OK;
+	}
+	pthread_mutex_unlock(&lock);
+	return r;
 }
 
 static int set_out(int port, unsigned char param, unsigned char *out)
 {
-	if (open_handle == -1 || port != open_handle)
-		return ERR_PORT;
-	*out = param;
-	return OK;
+	int r = ERR_PORT;
+
+	pthread_mutex_lock(&lock);
+	if (open_handle != -1 && port == open_handle) {
+		*out = param;
+		r = OK;
+	}
+	pthread_mutex_unlock(&lock);
+	return r;
 }
 
 int telid2io_c_read_in(int port, unsigned char *param)
 {
-	return read_in(port, param, telid2io_in, telid2io_out);
+	return read_in(port, param, &telid2io_in, &telid2io_out);
 }
 
 int telid2io_c_set_out(int port, unsigned char param)
@@ -392,7 +402,7 @@ int telid2io_c_set_out(int port, unsigned char param)
 
 int iidl_c_read_in2(int port, unsigned char *param)
 {
-	return read_in(port, param, iidl_in, iidl_out);
+	return read_in(port, param, &iidl_in, &iidl_out);
 }
 
 int iidl_c_set_out2(int port, unsigned char param)
