@@ -117,7 +117,12 @@ namespace CALTATRA.Tests
 			WithReader(reader =>
 			{
 				reader.Set_ReadWrite_Area(4, 8);
-				reader.Set_Data("Hello");
+				// A list taken with Get_Data, added to and handed back is kept.
+				reader.Set_Data("Hel");
+				var data = reader.Get_Data();
+				data.Add((byte)'l');
+				data.Add((byte)'o');
+				reader.Set_Data(data);
 				Assert.True(reader.Start_Thread(RFIDClass.DriverThreadType.TYPE_WRITE_TAG));
 				WaitFor(() => !reader.Running);
 				Assert.Equal(RFIDClass.DriverCommunicationInfo.INFO_WRITING_SUCCESSFUL, reader.Get_Communication_Info());

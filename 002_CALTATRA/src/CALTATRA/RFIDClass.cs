@@ -1294,9 +1294,11 @@ namespace RFIDReader
 
 		public void Set_Data(ArrayList Data)
 		{
-			// This clears the old list and then replaces the reference with the caller's list.
-			// Later edits by the caller are therefore seen by the write thread.
-			m_DataArray.Clear();
+			// This clears the old list, unless the caller hands it back, and then replaces the
+			// reference with the caller's list. Later edits by the caller are therefore seen by
+			// the write thread.
+			if (Data != m_DataArray)
+				m_DataArray.Clear();
 			m_DataArray = Data;
 		}
 
