@@ -168,7 +168,7 @@ namespace CALTATRA.Tests
 		/// <summary>
 		/// A click on a control that has no PerformClick.
 		/// </summary>
-		static void Press(Control control)
+		internal static void Press(Control control)
 		{
 			typeof(Control).GetMethod("OnClick", Private).Invoke(control, new object[] { EventArgs.Empty });
 		}

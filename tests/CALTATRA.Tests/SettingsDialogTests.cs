@@ -16,28 +16,23 @@ namespace CALTATRA.Tests
 			return (CheckBox)typeof(Form_Settings).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 		}
 
-		static void Click(CheckBox box)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
-		}
-
 		[Fact]
 		public void AClickKeepsOnlyThatBoxOfItsGroup()
 		{
 			using (var f = new Form_Settings())
 			{
-				Click(Box(f, "checkBox_USB"));
+				MainWindowTests.Press(Box(f, "checkBox_USB"));
 				Assert.True(Box(f, "checkBox_USB").Checked);
 				Assert.False(Box(f, "checkBox_serial").Checked);
 				Assert.Equal(RFIDClass.DriverPortType.TYPE_USB, f.Get_PortType());
 
-				Click(Box(f, "checkBox_BTSPP"));
+				MainWindowTests.Press(Box(f, "checkBox_BTSPP"));
 				Assert.False(Box(f, "checkBox_USB").Checked);
 				Assert.Equal(RFIDClass.DriverPortType.TYPE_BT_SERIAL, f.Get_PortType());
 
 				// The frequency group is left alone by a peripheral click, and the other way round.
 				Assert.True(Box(f, "checkBox_1356").Checked);
-				Click(Box(f, "checkBox_125"));
+				MainWindowTests.Press(Box(f, "checkBox_125"));
 				Assert.False(Box(f, "checkBox_1356").Checked);
 				Assert.Equal(RFIDClass.DriverInterfaceType.TYPE_125kHz, f.Get_IntType());
 				Assert.True(Box(f, "checkBox_BTSPP").Checked);
