@@ -697,7 +697,6 @@ namespace RFIDReader
 		protected bool Set_PortHandle(int p_iPortHandle)
 		{
 			int iResult				=	255;
-			byte[] identifier = new byte[9];
 
 			iResult = c_set_handle(p_iPortHandle);
 			
@@ -849,7 +848,7 @@ namespace RFIDReader
 
 			iResult		=	c_set_interface_type((int)p_iInterfaceType);
 			//-- set it to settings variable only when successful
-			if ((int)iResult == 0)
+			if (iResult == 0)
 			{
 				m_iInterfaceType	= p_iInterfaceType;
 			}
