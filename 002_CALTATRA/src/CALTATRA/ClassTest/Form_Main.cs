@@ -38,9 +38,7 @@ namespace CALTATRA.ClassTest
             {
                 // Formats the last driver result as lower-case hex, e.g. 255 becomes "ERROR:
                 // Operation Result was: 0xff.".
-                string value = string.Format("ERROR: Operation Result was: 0x{0:x}.", ergeb);
-
-                return value;
+                return string.Format("ERROR: Operation Result was: 0x{0:x}.", ergeb);
             }
         }
 
@@ -220,8 +218,6 @@ namespace CALTATRA.ClassTest
             listBox_TELID.Left = 10;
             listBox_TELID.Width = tabControl_Main.Width - 20;
             listBox_TELID.Height = tabControl_Main.Height - 155;
-            listBox_TELID.Height = tabControl_Main.Height - 155;
-            listBox_TELID.Height = tabControl_Main.Height - 155;
 
             // Leaves room below the tab control for the progress bar and status bar. Controls
             // placed after this line use the new height.
@@ -284,7 +280,7 @@ namespace CALTATRA.ClassTest
             Reader.Set_AnticollisionMode(ClassSettings.GetSetting(AppTitle, NameSettings, "DriverAnticollisionMode", false));
 
             // Then port driver type 
-            Reader.Set_PortName_PortType(Convert.ToString(ClassSettings.GetSetting(AppTitle, NameSettings, "PortName", "")), (RFIDClass.DriverPortType)(Convert.ToByte(ClassSettings.GetSetting(AppTitle, NameSettings, "PortType", 0))), true);
+            Reader.Set_PortName_PortType(ClassSettings.GetSetting(AppTitle, NameSettings, "PortName", ""), (RFIDClass.DriverPortType)(Convert.ToByte(ClassSettings.GetSetting(AppTitle, NameSettings, "PortType", 0))), true);
 
             // Get interface type 
             if (ClassSettings.GetSetting(AppTitle, NameSettings, "InterfaceType", 0) == 0)
@@ -709,13 +705,13 @@ namespace CALTATRA.ClassTest
                 ClassSettings.SaveSetting(AppTitle, NameSettings, "InterfaceType", (int)Reader.Get_DriverInterfaceType());
                 ClassSettings.SaveSetting(AppTitle, NameSettings, "DriverTimeOut", (int)Reader.Get_DriverTimeout());
                 ClassSettings.SaveSetting(AppTitle, NameSettings, "DriverSystemMask", (int)Reader.Get_DriverSystemMask());
-                ClassSettings.SaveSetting(AppTitle, NameSettings, "DriverAnticollisionMode", (bool)Reader.Get_AnticollisionMode());
-                ClassSettings.SaveSetting(AppTitle, NameSettings, "From", Convert.ToInt32(comboBox_From.SelectedIndex));
-                ClassSettings.SaveSetting(AppTitle, NameSettings, "Length", Convert.ToInt32(comboBox_Length.SelectedIndex));
-                ClassSettings.SaveSetting(AppTitle, NameSettings, "Max_Length", Convert.ToInt32(comboBox_Length.Items.Count));
+                ClassSettings.SaveSetting(AppTitle, NameSettings, "DriverAnticollisionMode", Reader.Get_AnticollisionMode());
+                ClassSettings.SaveSetting(AppTitle, NameSettings, "From", comboBox_From.SelectedIndex);
+                ClassSettings.SaveSetting(AppTitle, NameSettings, "Length", comboBox_Length.SelectedIndex);
+                ClassSettings.SaveSetting(AppTitle, NameSettings, "Max_Length", comboBox_Length.Items.Count);
                 // Saves Count - 1 because the from list starts at 0. For example, 113 entries are
                 // saved as 112.
-                ClassSettings.SaveSetting(AppTitle, NameSettings, "Max_From", Convert.ToInt32(comboBox_From.Items.Count - 1));
+                ClassSettings.SaveSetting(AppTitle, NameSettings, "Max_From", comboBox_From.Items.Count - 1);
                 ClassSettings.SaveSetting(AppTitle, NameSettings, "GridRefresh", Convert.ToInt32(numericUpDown_GridRefresh.Value));
                 
                 Class_CommonFunc.SuccessBeep();
@@ -1235,7 +1231,7 @@ namespace CALTATRA.ClassTest
             tabPage_Settings.Controls.Add(comboBox_timeOut);
             tabPage_Settings.Location = new System.Drawing.Point(4, 22);
             tabPage_Settings.Size = new System.Drawing.Size(224, 214);
-            tabPage_Settings.Text = AppTitle;
+            tabPage_Settings.Text = "Settings";
             tabPage_Settings.EnabledChanged += new System.EventHandler(tabPage_Settings_EnabledChanged);
             // 
             // label1
